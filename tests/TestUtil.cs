@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text;
+using Pelvenex.Math;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -54,6 +58,29 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), "pelvenex-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+    
+        /// <summary>
+        /// An ascii PLY of the points, with normals when given.
+        /// </summary>
+        public static string WritePly(string dir, string name, List<Vector3d> points, List<Vector3d> normals)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("ply\nformat ascii 1.0\ncomment made by a test\nelement vertex " + points.Count + "\n");
+            sb.Append("property float x\nproperty float y\nproperty float z\n");
+            if (normals != null) sb.Append("property float nx\nproperty float ny\nproperty float nz\n");
+            sb.Append("element face 0\nproperty list uchar int vertex_indices\nend_header\n");
+            for (int i = 0; i < points.Count; i++)
+            {
+                Vector3d p = points[i];
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", p.X, p.Y, p.Z));
+                if (normals != null)
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, " {0} {1} {2}", normals[i].X, normals[i].Y, normals[i].Z));
+                sb.Append("\n");
+            }
+            string path = Path.Combine(dir, name);
+            File.WriteAllText(path, sb.ToString());
+            return path;
         }
     }
 }
