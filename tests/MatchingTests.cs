@@ -161,6 +161,21 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingButtonsShowTheMatcherAndTheIcp()
+        {
+            using (FormTemplateMatching3D form = new FormTemplateMatching3D())
+            {
+                object seen = null;
+                string title = null;
+                TestUtil.InDialog(form, "btICPSetting_Click", d => { seen = d.Object; title = d.Text; });
+                Assert.Same(TestUtil.Get<ICPAligner>(form, "icp"), seen);
+                Assert.Equal("ICP Settings", title);
+                TestUtil.InDialog(form, "btSetting_Click", d => seen = d.Object);
+                Assert.Same(TestUtil.Get<TemplateMatcher3D>(form, "matcher"), seen);
+            }
+        }
+
+        [Fact]
         public void IcpConvergesFromASmallOffset()
         {
             string dir = TestUtil.TempFolder();

@@ -202,32 +202,12 @@ namespace Tests
             using (FormPointcloudEditor form = new FormPointcloudEditor())
             {
                 object seen = null;
-                Timer timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                    {
-                        FormSettingEditor editor = f as FormSettingEditor;
-                        if (editor == null) continue;
-                        timer.Stop();
-                        seen = editor.Object;
-                        var setting = seen as FormPointcloudEditor.DiskSamplingSetting;
-                        if (setting != null && setting.Radius == 2.0f) setting.Radius = 5.0f;
-                        editor.Close();
-                        return;
-                    }
-                };
-                foreach (int pass in new[] { 0, 1 })
-                {
-                    timer.Start();
-                    TestUtil.Click(form, "btFilterSetting_Click");
-                    Assert.Same(TestUtil.Get<object>(form, "diskSamplingSetting"), seen);
-                }
+                TestUtil.InDialog(form, "btFilterSetting_Click", d => ((FormPointcloudEditor.DiskSamplingSetting)d.Object).Radius = 5.0f);
+                TestUtil.InDialog(form, "btFilterSetting_Click", d => seen = d.Object);
+                Assert.Same(TestUtil.Get<object>(form, "diskSamplingSetting"), seen);
                 Assert.Equal(5.0f, ((FormPointcloudEditor.DiskSamplingSetting)seen).Radius);
-                timer.Start();
-                TestUtil.Click(form, "btOutlierSetting_Click");
+                TestUtil.InDialog(form, "btOutlierSetting_Click", d => seen = d.Object);
                 Assert.Same(TestUtil.Get<object>(form, "outlierFilterSetting"), seen);
-                timer.Dispose();
             }
         }
     }

@@ -4,6 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
+using Pelvenex.Controls;
 using Pelvenex.Math;
 using Xunit;
 
@@ -51,6 +53,31 @@ namespace Tests
                 Console.SetOut(old);
             }
             return sw.ToString();
+        }
+
+        /// <summary>
+        /// Clicks a handler that shows a FormSettingEditor as a modal dialog; use runs on the
+        /// open dialog, which is then closed.
+        /// </summary>
+        public static void InDialog(object form, string handler, Action<FormSettingEditor> use)
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        FormSettingEditor editor = f as FormSettingEditor;
+                        if (editor == null) continue;
+                        timer.Stop();
+                        use(editor);
+                        editor.Close();
+                        return;
+                    }
+                };
+                timer.Start();
+                Click(form, handler);
+            }
         }
 
         public static string TempFolder()

@@ -15,7 +15,7 @@ namespace Pelvenex
         public Vector3d Max { get; private set; }
         public Vector3d Center { get; private set; }
 
-        public GraphicObject(List<Vector3d> vertices, List<Vector3d> normals)
+        internal GraphicObject(List<Vector3d> vertices, List<Vector3d> normals)
         {
             Vertices = vertices;
             Normals = normals;

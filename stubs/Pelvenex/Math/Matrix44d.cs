@@ -30,11 +30,6 @@ namespace Pelvenex.Math
             m[2, 3] = t.Z;
         }
 
-        public double this[int row, int col]
-        {
-            get { return m[row, col]; }
-        }
-
         public Vector3d Translation
         {
             get { return new Vector3d(m[0, 3], m[1, 3], m[2, 3]); }

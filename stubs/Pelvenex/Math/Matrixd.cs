@@ -8,7 +8,7 @@ namespace Pelvenex.Math
     {
         readonly double[,] m;
 
-        public Matrixd(int rows, int cols)
+        Matrixd(int rows, int cols)
         {
             m = new double[rows, cols];
         }
