@@ -131,7 +131,7 @@ namespace Tests
                 RotationAxis axis = Json.ReadFromFile(axisPath)["RotationAxis"].To<RotationAxis>();
                 TestUtil.Set(form, "rotaxis", axis);
                 model.Transform = Known * axis.GetTransform(-61);
-                Scene(form).Items.Add(new PointcloudViewer.Item { Object = model.GetGraphicObject(true), Color = Color.Green });
+                Viewer(form).Items.Add(new PointcloudViewer.Item { Object = model.GetGraphicObject(true), Color = Color.Green });
                 double before = model.CountOverlap(TestUtil.Get<Pointcloud>(form, "scene"), 2, 8) * 100.0 / model.GetPointCount();
                 TestUtil.Set(form, "maxOverlapCount", 0);
 
@@ -139,12 +139,12 @@ namespace Tests
                 Assert.Contains("[DEBUG] Angle: 61,", log);
                 Assert.True(Apart(model, model.Transform, Known) < 0.1, log);
                 Assert.True(Ratio(log, "Best overlap ratio: ") > before + 50, log);
-                Assert.Equal(Color.Yellow, Scene(form).Items[1].Color);
-                Assert.Equal(2, Scene(form).Items.Count);
+                Assert.Equal(Color.Yellow, Viewer(form).Items[1].Color);
+                Assert.Equal(2, Viewer(form).Items.Count);
             }
         }
 
-        static PointcloudViewer Scene(FormTemplateMatching3D form)
+        static PointcloudViewer Viewer(FormTemplateMatching3D form)
         {
             return TestUtil.Get<PointcloudViewer>(form, "viewer");
         }

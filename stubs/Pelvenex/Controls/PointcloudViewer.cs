@@ -108,15 +108,16 @@ namespace Pelvenex.Controls
         void control_Paint(object sender, PaintEventArgs e)
         {
             if (Items.Count == 0) return;
-            Vector3d min = Items[0].Object.Min, max = Items[0].Object.Max;
+            List<Vector3d> corners = new List<Vector3d>();
             foreach (Item item in Items)
             {
-                Vector3d a = item.Object.Min, b = item.Object.Max;
-                min = new Vector3d(System.Math.Min(min.X, a.X), System.Math.Min(min.Y, a.Y), System.Math.Min(min.Z, a.Z));
-                max = new Vector3d(System.Math.Max(max.X, b.X), System.Math.Max(max.Y, b.Y), System.Math.Max(max.Z, b.Z));
+                corners.Add(item.Object.Min);
+                corners.Add(item.Object.Max);
             }
-            Vector3d center = (min + max) * 0.5;
-            double radius = System.Math.Max((max - min).Length / 2, 1e-9);
+            GraphicObject box = new GraphicObject(corners, null);
+            box.CalcBoundingBox();
+            Vector3d center = box.Center;
+            double radius = System.Math.Max((box.Max - box.Min).Length / 2, 1e-9);
             double scale = zoom * System.Math.Min(control.Width, control.Height) / (2 * radius);
             Matrix44d view = Matrix44d.Rotation(new Vector3d(1, 0, 0), pitch * System.Math.PI / 180)
                 * Matrix44d.Rotation(new Vector3d(0, 1, 0), yaw * System.Math.PI / 180);
