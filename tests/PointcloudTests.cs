@@ -165,7 +165,9 @@ namespace Tests
 
                     TestUtil.Click(form, "btSaveview_Click");
                     string saved = View(viewer);
+                    form.Show();
                     Mouse(gl, "OnMouseDown", MouseButtons.Left, 10, 10);
+                    Assert.True(gl.Focused);
                     Mouse(gl, "OnMouseMove", MouseButtons.Left, 60, 30);
                     Mouse(gl, "OnMouseUp", MouseButtons.Left, 60, 30);
                     Mouse(gl, "OnMouseWheel", MouseButtons.None, 60, 30, 120);

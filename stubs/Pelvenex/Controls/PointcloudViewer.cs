@@ -81,6 +81,7 @@ namespace Pelvenex.Controls
 
         void control_MouseDown(object sender, MouseEventArgs e)
         {
+            control.Focus();
             if (e.Button != MouseButtons.Left) return;
             dragging = true;
             dragStart = e.Location;
