@@ -57,16 +57,20 @@ namespace TestPelvenexLib
 
         private void btFilterSetting_Click(object sender, EventArgs e)
         {
-            FormSettingEditor form = new FormSettingEditor();
-            form.Object = diskSamplingSetting;
-            form.ShowDialog();
+            using (FormSettingEditor form = new FormSettingEditor())
+            {
+                form.Object = diskSamplingSetting;
+                form.ShowDialog();
+            }
         }
 
         private void btOutlierSetting_Click(object sender, EventArgs e)
         {
-            FormSettingEditor form = new FormSettingEditor();
-            form.Object = outlierFilterSetting;
-            form.ShowDialog();
+            using (FormSettingEditor form = new FormSettingEditor())
+            {
+                form.Object = outlierFilterSetting;
+                form.ShowDialog();
+            }
         }
 
         private void btOpenTarget_Click(object sender, EventArgs e)

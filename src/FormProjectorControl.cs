@@ -78,9 +78,9 @@ namespace TestPelvenexLib
         {
             try
             {
-                // An empty Text means nothing was found or selected; SelectedIndex is then -1 and
-                // must not index m_prjs.
-                if (cbbProjectorList.Text != "")
+                // With nothing listed or selected, or with text typed into the list, SelectedIndex
+                // is -1 and must not index m_prjs.
+                if (cbbProjectorList.SelectedIndex >= 0)
                 {
                     Log("Connecting to " + cbbProjectorList.Text, Color.Blue);
                     // Reset runs only after a successful connect; a failed connect logs nothing

@@ -60,8 +60,8 @@ namespace TestPelvenexLib
         {
             try
             {
-                FormSettingEditor form = new FormSettingEditor("ICP Settings", "", icp);
-                form.ShowDialog();
+                using (FormSettingEditor form = new FormSettingEditor("ICP Settings", "", icp))
+                    form.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -73,8 +73,8 @@ namespace TestPelvenexLib
         {
             try
             {
-                FormSettingEditor form = new FormSettingEditor("Settings", "", matcher);
-                form.ShowDialog();
+                using (FormSettingEditor form = new FormSettingEditor("Settings", "", matcher))
+                    form.ShowDialog();
             }
             catch (Exception ex)
             {
