@@ -81,7 +81,6 @@ namespace TestPelvenexLib
                 { 1.937e-5, 4.608e-5},
             };
 
-            object s = new object();
             List<Vector2d> plist1 = new List<Vector2d>();
             List<Vector2d> plist2 = new List<Vector2d>();
             // The loop count matches the 31 rows in src and dest; adding or removing a point needs
@@ -98,13 +97,12 @@ namespace TestPelvenexLib
 
             // Reads "x.txt" from the working directory; if the file is missing or invalid the
             // constructor fails.
-            Json a = Json.FromFile("x.txt");
+            Json json = Json.FromFile("x.txt");
    
             // f1 stays the identity unless the file has a "transform_matrix1" entry.
             Matrix23d f1 = Matrix23d.Eye();
             Matrix32d f2 = Matrix32d.Eye();
-            bool b = false;
-            foreach (var v in a)
+            foreach (var v in json)
             {
                 if (!v.Key.Equals("transform_matrix1")) continue;
                 // The entry is read as a flat row-major list of six values, so element i*3+j fills
