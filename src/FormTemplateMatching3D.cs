@@ -103,11 +103,11 @@ namespace TestPelvenexLib
         {
             try
             {
-                Matrix44d[] m = matcher.FindMatches(scene);
+                Matrix44d[] matches = matcher.FindMatches(scene);
                 Pointcloud model = matcher.Model;
-                foreach (Matrix44d _m in m)
+                foreach (Matrix44d match in matches)
                 {
-                    model.Transform = _m;
+                    model.Transform = match;
                     icp.Apply(scene, matcher.Model, icpSamples);
                     // This relies on the scene being item 0, added on scene load. Every model
                     // overlay after it is dropped so only the latest one shows.
@@ -150,7 +150,7 @@ namespace TestPelvenexLib
                 // candidate.
                 Matrix44d current = model.Transform;
                 Matrix44d newMod = current;
-                int iBet = 0;
+                int bestAngle = 0;
 
                 Logger.Info("Best angle searching...");
 
@@ -159,15 +159,15 @@ namespace TestPelvenexLib
                 for(int i=1;i<360;i+=2)
                 {
                     model.Transform = current * rotaxis.GetTransform(i);
-                    int a = matcher.Model.CountOverlap(scene, 2, 8);
+                    int overlap = matcher.Model.CountOverlap(scene, 2, 8);
                     // The strict comparison keeps the earliest angle on ties; if nothing wins,
                     // newMod stays current.
-                    if(a > maxOverlapCount)
+                    if(overlap > maxOverlapCount)
                     {
-                        iBet = i;
-                        maxOverlapCount = a;
+                        bestAngle = i;
+                        maxOverlapCount = overlap;
                         newMod = model.Transform;
-                        Logger.Debug("Angle: " + i.ToString() + ", Overlap: " + a.ToString());
+                        Logger.Debug("Angle: " + i.ToString() + ", Overlap: " + overlap.ToString());
                     }
                 }
 
